@@ -199,7 +199,7 @@ public class Ani_CompaerUI : MonoBehaviour {
  public virtual void Ck_Line()
  {
   // Types run 0 to 8. Three equal types t give t+1, and types 7 and 8 are shifted by one more, to
-  // 9 and 10. Three reels that are each type 8 or 9 but not all equal give 8, the slot freed by
+  // 9 and 10. Three reels that are each type 7 or 8 but not all equal give 8, the slot freed by
   // that shift.
   LineType=0;
   if(Roll_Type[1]==Roll_Type[2] && Roll_Type[2]==Roll_Type[3])
@@ -209,7 +209,7 @@ public class Ani_CompaerUI : MonoBehaviour {
   }else 
   {
   int Num7=0;
-  for(int i=1;i<4;i++)if(Roll_Type[i]==8 || Roll_Type[i]==9)Num7+=1;
+  for(int i=1;i<4;i++)if(Roll_Type[i]==7 || Roll_Type[i]==8)Num7+=1;
   if(Num7==3)LineType=8;
   }
  }

@@ -55,6 +55,11 @@ public class Ani_GameMenu : MonoBehaviour {
 		// The menu removes itself so only the opened game's UI stays in the scene.
 		Destroy(this.gameObject);
 	} 
+
+	public virtual void BTN_Cherry () {
+		Instantiate(Resources.Load("Cherry/Prefabs/Game_CherryUI"));
+		Destroy(this.gameObject);
+	}
 	
 	/// <summary>
 	/// Shows the box first; the GO button with type "AdsPoint" lets the tip start whichever video

@@ -200,7 +200,7 @@ public class Ani_MessageTip : MonoBehaviour {
              switch ( Go_Type )
              {
              case "ShowAD" :
-             PlayS8Fruit.ChangePlayFlow("Pa_Ads_cnt01");
+             PlayCherry.ChangePlayFlow("Pa_Ads_cnt01");
              CloseBox();
       		 break;
       		 

@@ -93,7 +93,7 @@ public class PlayFruitMa : MonoBehaviour {
 					PlayerPrefs.Save();
 					Tip.SetActive(true);
 					Js_Tip.SetText("Spin "+Ads_NeedCnt.ToString()+"次任務成功!\n\n+ 1000 分","","","GO","ShowAD");
-					Txt_Credit.text=S8_Data.MyCredit.ToString();
+					Txt_Credit.text=Ma_Data.MyCredit.ToString();
 					// Waits in PA_Ads_cnt, which does nothing, until the flow is moved on from
 					// outside this method.
 					ChangePlayFlow("PA_Ads_cnt");
@@ -227,7 +227,7 @@ public class PlayFruitMa : MonoBehaviour {
 			MyTools.SetLong("MyS8_Credit",Ma_Data.MyCredit);			
 			PlayerPrefs.Save();
 			Tip.SetActive(true);
-			Js_Tip.SetText("+ 10000 分\n\n$："+S8_Data.MyCredit,"","","OK","Nothing");
+			Js_Tip.SetText("+ 10000 分\n\n$："+Ma_Data.MyCredit,"","","OK","Nothing");
 			Txt_Credit.text=Ma_Data.MyCredit.ToString();
 			AdmobInfo.IsVideoShowed=string.Empty;
 		}
