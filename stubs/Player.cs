@@ -86,11 +86,15 @@ static class Player
         foreach (var g in GameObject.scene.Where(g => g.activeInHierarchy).ToList())
             foreach (var c in g.components)
             {
-                string value = c is Text t ? t.text : c is TextMesh m ? m.text : c is Image i && i.sprite != null ? i.sprite.name
+                string value = c is Text t ? t.text : c is TextMesh m ? m.text
+                    : c is Image i && (i.sprite != null || g.GetComponent<Button>() == null) ? (i.sprite != null ? i.sprite.name : "image") + Tint(i.color)
                     : c is Button b ? (b.interactable ? "button" : "button, disabled") : "";
                 if (!string.IsNullOrEmpty(value)) yield return Path(g) + ": " + value.Replace("\n", "\\n");
             }
     }
+
+    static string Tint(Color c) => c.r == 1 && c.g == 1 && c.b == 1 && c.a == 1 ? ""
+        : string.Format(CultureInfo.InvariantCulture, " ({0}, {1}, {2}, {3})", c.r, c.g, c.b, c.a);
 
     static string Path(GameObject g) => g.transform.parent == null ? g.name : Path(g.transform.parent.gameObject) + "/" + g.name;
 }

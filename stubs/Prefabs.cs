@@ -11,7 +11,7 @@ static class Prefabs
 {
     internal static readonly Dictionary<string, Func<GameObject>> All = new Dictionary<string, Func<GameObject>>
     {
-        ["Prefabs/Loading"] = () => Screen<Ani_Loading>("Loading").gameObject,
+        ["Prefabs/Loading"] = Loading,
         ["Prefabs/GameMenu"] = GameMenu,
         ["PrivacyUI/PrivacyUI01"] = Privacy,
         ["Game_FruitMa/Prefabs/Game_FruitMaUI"] = FruitMa,
@@ -32,6 +32,13 @@ static class Prefabs
         ["L_RunLight"] = 22, ["Txt_LuckRate"] = 5, ["Img_LuckBall"] = 5, ["Roll_Tx"] = 18, ["Roll_Img"] = 4,
         ["R_Light"] = 24, ["Tx_Spr"] = 2, ["Img_Slt"] = 3, ["Txt_Line"] = 10,
     };
+
+    static GameObject Loading()
+    {
+        var s = Screen<Ani_Loading>("Loading");
+        s.Txt_Load.text = "Loading";
+        return s.gameObject;
+    }
 
     static GameObject GameMenu()
     {
