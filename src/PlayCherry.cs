@@ -12,7 +12,8 @@ public class PlayCherry : MonoBehaviour
 {
     /// <summary>
     /// Static, so the flow survives scene reloads and other scripts can set it through
-    /// ChangePlayFlow; a new instance resumes whatever state was left here.
+    /// ChangePlayFlow; a new instance resumes the state left here, which Fun_Btn_GameExit leaves
+    /// idle or in an ad step.
     /// </summary>
     static public string PlayFlow_A = "PA_Init";
 
@@ -630,8 +631,14 @@ public class PlayCherry : MonoBehaviour
     public  void Fun_Btn_GameExit()
     {
 
-        // Credit is copied back to GameData only when idle in Play; exiting in other states skips
-        // this copy.
+        // Leaving mid-round counts the win as it stands, as Collect or the double-up's exit would,
+        // and the next visit starts idle in Play, so credit is copied back below; a reward tip left
+        // open goes on as its GO would.
+        if (PlayFlow_A == "PA_Roll" || PlayFlow_A == "PA_ShowWin" || PlayFlow_A == "PA_Compare") NeedAddScore = S8_Data.WinScore;
+        while (!AddScore()) ;
+        if (PlayFlow_A == "PA_Ads_cnt") ChangePlayFlow("Pa_Ads_cnt01");
+        else if (PlayFlow_A != "PA_Play" && PlayFlow_A != "Pa_Ads_cnt01" && PlayFlow_A != "PA_Ads_cnt02")
+            ChangePlayFlow("PA_Play");
         if (PlayFlow_A == "PA_Play")
         {
             GameData.MyCredit = S8_Data.MyCredit;

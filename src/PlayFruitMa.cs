@@ -364,10 +364,11 @@ public class PlayFruitMa : MonoBehaviour {
 
 
 	/// <summary>
-	/// Credit is written back only while idle in PA_Play. Leaving in the middle of a round skips
-	/// that save.
+	/// Leaving in the middle of a round first counts the rest of a win being added, which saves
+	/// credit with the stake taken; credit is written back to GameData while idle in PA_Play.
 	/// </summary>
 	public void Fun_Btn_GameExit(){
+		while(AddScore()==false);
 		if(PlayFlow_A=="PA_Play") {
 			GameData.MyCredit=Ma_Data.MyCredit;
 			MyTools.SetLong("MyS8_Credit",Ma_Data.MyCredit);

@@ -174,6 +174,25 @@ public class CherryTests
     }
 
     [Fact]
+    public void ExitMidRoundCountsTheWinAndTheNextVisitPlays()
+    {
+        Open();
+        Spin(TopRowOfType2, "wait 0.5", "click BTN_GameExit", "wait 6");
+        Assert.Equal("10030", Game.Text("Txt_MyCredit"));
+        Game.Run("click BTN_Cherry", "wait 1");
+        Spin(NoLine);
+        Assert.Equal("PA_Roll", PlayCherry.PlayFlow_A);
+        Assert.Equal("10,020", Game.Text("Txt_Credit"));
+
+        // With the round reward's box open, the next visit goes on as its GO would.
+        Open(10000, 1);
+        Game.Run("click BTN_GameExit", "wait 6", "click BTN_Cherry", "wait 1");
+        Assert.Equal("PA_Play", PlayCherry.PlayFlow_A);
+        Assert.Equal(2, PlayerPrefs.GetInt("Ads_cnt"));
+        Assert.Equal(11000, S8_Data.MyCredit);
+    }
+
+    [Fact]
     public void CabinetLampsRunRound()
     {
         Open();

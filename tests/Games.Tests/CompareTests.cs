@@ -38,6 +38,17 @@ public class CompareTests
     }
 
     [Fact]
+    public void ExitDuringTheDoubleUpCountsTheStakeAsItStands()
+    {
+        CherryTests.Open();
+        CherryTests.Spin(CherryTests.TopRowOfType2, "wait 7", "click BTN_Compare");
+        Game.Queue(2, 5, 0, 1, 50);
+        Game.Run("click BTN_Slt", "wait 12", "click BTN_GameExit", "wait 6");
+        Assert.Equal("10070", Game.Text("Txt_MyCredit"));
+        Assert.Equal("PA_Play", PlayCherry.PlayFlow_A);
+    }
+
+    [Fact]
     public void AddScoreDuringTheDoubleUpCountsTheStake()
     {
         CherryTests.Open();

@@ -129,6 +129,16 @@ public class FruitMaTests
     }
 
     [Fact]
+    public void ExitMidRoundKeepsTheStakeTaken()
+    {
+        Open();
+        Game.Run("click BTN_Bet0");
+        Game.Queue(3, 0, 3);
+        Game.Run("click BTN_Spin", "wait 0.5", "click BTN_GameExit", "wait 6");
+        Assert.Equal("9950", Game.Text("Txt_MyCredit"));
+    }
+
+    [Fact]
     public void SoundTogglesAndExitWritesTheCreditBack()
     {
         Open();
