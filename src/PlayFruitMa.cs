@@ -278,8 +278,8 @@ public class PlayFruitMa : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// The whole stake is taken from credit before the spin starts. If credit is short, a video ad
-	/// is requested or, when none is loaded, the reward flag is set directly.
+	/// The whole stake is taken from credit and saved before the spin starts. If credit is short, a
+	/// video ad is requested or, when none is loaded, the reward flag is set directly.
 	/// </summary>
 	public void Fun_BTN_Spin(){
 		if(TotalBet>Ma_Data.MyCredit) {
@@ -291,6 +291,8 @@ public class PlayFruitMa : MonoBehaviour {
 		}
 		Txt_GameTip.text="LUCK GO！！";
 		Ma_Data.MyCredit-=TotalBet;
+		MyTools.SetLong("MyS8_Credit",Ma_Data.MyCredit);
+		PlayerPrefs.Save();
 		Txt_Credit.text="$:"+Ma_Data.MyCredit.ToString("0,0");
 		Js_Open.RunStart();
 		BTN_Spin.interactable=false;
@@ -364,8 +366,8 @@ public class PlayFruitMa : MonoBehaviour {
 
 
 	/// <summary>
-	/// Leaving in the middle of a round first counts the rest of a win being added, which saves
-	/// credit with the stake taken; credit is written back to GameData while idle in PA_Play.
+	/// Leaving in the middle of a round first counts the rest of a win being added and saves
+	/// credit; credit is written back to GameData while idle in PA_Play.
 	/// </summary>
 	public void Fun_Btn_GameExit(){
 		while(AddScore()==false);

@@ -129,13 +129,16 @@ public class FruitMaTests
     }
 
     [Fact]
-    public void ExitMidRoundKeepsTheStakeTaken()
+    public void SpinSavesTheStakeAndExitMidRoundCountsTheRestOfTheWin()
     {
         Open();
-        Game.Run("click BTN_Bet0");
-        Game.Queue(3, 0, 3);
-        Game.Run("click BTN_Spin", "wait 0.5", "click BTN_GameExit", "wait 6");
-        Assert.Equal("9950", Game.Text("Txt_MyCredit"));
+        Game.Run("click BTN_Bet0", "click BTN_Bet3");
+        Game.Queue(3, 0, 4);
+        Game.Run("click BTN_Spin");
+        Assert.Equal("9900", PlayerPrefs.GetString("MyS8_Credit"));
+        for (int i = 0; i < 100 && PlayFruitMa.PlayFlow_A != "PA_AddScore"; i++) Game.Run("wait 0.1");
+        Game.Run("click BTN_GameExit", "wait 6");
+        Assert.Equal("10200", Game.Text("Txt_MyCredit"));
     }
 
     [Fact]
